@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Destroys this object the first time the game enters desiredState.
+/// </summary>
+public class DestroyOnStateChange : MonoBehaviour
+{
+    public GameState desiredState;
+
+    private void Start()
+    {
+        G.i.OnStateChange += new G.OnStateChangeHandler(this.HandleOnStateChange);
+    }
+
+    private void HandleOnStateChange(GameState state)
+    {
+        if (state != this.desiredState)
+            return;
+        Object.Destroy((Object) this.gameObject);
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Deactivates this object when the game leaves desiredState for another state.
+/// </summary>
+public class DisableOnLeaveState : MonoBehaviour
+{
+    public GameState desiredState;
+    private GameState lastState;
+
+    private void Awake()
+    {
+        G.i.OnStateChange += new G.OnStateChangeHandler(this.HandleOnStateChange);
+    }
+
+    private void HandleOnStateChange(GameState nextState)
+    {
+        if (nextState == this.desiredState)
+        {
+            Debug.Log((object) "entering desired state");
+        }
+        else if (this.desiredState == this.lastState && this.gameObject.activeInHierarchy)
+        {
+            this.gameObject.SetActive(false);
+        }
+        // Recorded for every state, including desiredState itself.
+        this.lastState = nextState;
+    }
+}

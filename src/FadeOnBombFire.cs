@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// Fades this sprite to clear when a bomb fires, with an optional random duration.
+/// </summary>
+public class FadeOnBombFire : MonoBehaviour
+{
+    public float duration;
+    public float delay;
+    public bool randomize;
+    private SpriteRenderer spr;
+
+    private void Awake()
+    {
+        this.spr = this.GetComponent<SpriteRenderer>();
+    }
+
+    private void OnEnable()
+    {
+        // Subscribed in OnEnable and removed in OnDisable, so only active objects react.
+        G.i.OnFireBomb += new G.OnPlayerStuff(this.HandleOnFireBomb);
+    }
+
+    private void HandleOnFireBomb()
+    {
+        if (this.randomize)
+            this.duration *= Random.value + 0.1f;
+        if (!((Object) this.spr != (Object) null))
+            return;
+        this.StartCoroutine(this.spr.FadeSprite(this.spr.color.a, 0.0f, this.duration, this.delay, null));
+    }
+
+    private void OnDestroy()
+    {
+        this.StopAllCoroutines();
+        // G.i may already be gone during shutdown, so removal is skipped then.
+        if (!((Object) G.i != (Object) null))
+            return;
+        G.i.OnFireBomb -= new G.OnPlayerStuff(this.HandleOnFireBomb);
+    }
+
+    private void OnDisable()
+    {
+        this.StopAllCoroutines();
+        if (!((Object) G.i != (Object) null))
+            return;
+        G.i.OnFireBomb -= new G.OnPlayerStuff(this.HandleOnFireBomb);
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the congratulation sound 0.2 s after being enabled and on each new high score.
+/// </summary>
+public class PlaySoundOnHighScore : MonoBehaviour
+{
+    public AudioSource congrationSnd;
+
+    private void Awake()
+    {
+        ScoreManager.instance.OnHighScore += new ScoreManager.HighScore(this.HandleOnHighScore);
+    }
+
+    private void OnEnable()
+    {
+        this.StartCoroutine(Auto.Wait(0.2f, new System.Action(() => AudioManager.instance.PlayAudio(this.congrationSnd))));
+    }
+
+    private void HandleOnHighScore(bool isNewScore, int newScore)
+    {
+        // Activating fires OnEnable, so a newly shown object plays the sound from both OnEnable
+        // and the lines below.
+        if (isNewScore && !this.gameObject.activeInHierarchy)
+            this.gameObject.SetActive(true);
+        if (!isNewScore)
+            return;
+        this.StartCoroutine(Auto.Wait(0.2f, new System.Action(() => AudioManager.instance.PlayAudio(this.congrationSnd))));
+    }
+
+    private void Update()
+    {
+    }
+}

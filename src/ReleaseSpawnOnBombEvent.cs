@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Frees the SpawnPoint on this object whenever a bomb fires.
+/// </summary>
+public class ReleaseSpawnOnBombEvent : MonoBehaviour
+{
+    private SpawnPoint spawn;
+
+    private void Awake()
+    {
+        this.spawn = this.GetComponent<SpawnPoint>();
+        G.i.OnFireBomb += new G.OnPlayerStuff(this.HandleOnFireBomb);
+    }
+
+    private void HandleOnFireBomb()
+    {
+        // Runs even for a free point, which adds it to the manager's list again.
+        this.spawn.ResetSpawnPoint();
+    }
+
+    private void Update()
+    {
+    }
+}

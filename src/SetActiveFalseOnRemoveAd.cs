@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Deactivates this object when ads are removed.
+/// </summary>
+public class SetActiveFalseOnRemoveAd : MonoBehaviour
+{
+    private void Awake()
+    {
+        G.i.OnRemoveAds += new G.OnPlayerStuff(this.HandleOnRemoveAds);
+    }
+
+    private void HandleOnRemoveAds()
+    {
+        this.gameObject.SetActive(false);
+    }
+}
