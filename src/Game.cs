@@ -33,6 +33,12 @@ public enum HeatState
     Cool,
     Medium,
     Hot,
+    Heating,
+    Overheat,
+    Standard,
+    FinishedOverheat,
+    Zombie,
+    GrumzyZombie,
 }
 
 //Singleton, accessed through G.i, used to store game state, farms out events to provide single, clear access points, stores most game parameters
