@@ -78,6 +78,8 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>() => components.Where(c => c).OfType<T>().ToArray();
+
         public static GameObject Find(string name) => Host.objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name);
 
         public void SetActive(bool value)

@@ -1,53 +1,48 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class StateRecorder : MonoBehaviour
+public class GameFlowTests : SceneTest
 {
-    public static readonly List<GameState> states = new List<GameState>();
-    public static readonly List<bool> tutorial = new List<bool>();
-
-    private void Awake()
-    {
-        G.i.OnStateChange += states.Add;
-        G.i.OnTutorial += tutorial.Add;
-    }
-}
-
-public class GameFlowTests
-{
-    private static void Build()
-    {
-        new GameObject("Main Camera").AddComponent<Camera>();
-        new GameObject("Recorder").AddComponent<StateRecorder>();
-        G g = new GameObject("Game").AddComponent<G>();
-        g.instructionPanel = new GameObject("InstructionPanel");
-    }
-
     [Fact]
-    public void IntroThenMainMenuThenOneStartThenTutorial()
+    public void IntroThenMainMenuThenOneStartThenTutorialThenGameEndAndReload()
     {
-        StateRecorder.states.Clear();
-        StateRecorder.tutorial.Clear();
-        Host.Load(Build);
-        Assert.Equal(new[] { GameState.Intro }, StateRecorder.states);
+        Assert.Equal(1, Count("state: Intro"));
         Host.Run(0.35f);
-        Assert.Equal(new[] { GameState.Intro }, StateRecorder.states);
+        Assert.Equal(0, Count("state: MainMenu"));
         Host.Run(0.1f);
-        Assert.Equal(new[] { GameState.Intro, GameState.MainMenu }, StateRecorder.states);
-        for (int i = 0; i < 2; i++)
-        {
-            Host.Press(KeyCode.Space);
-            Host.Frame();
-            Host.Release(KeyCode.Space);
-            Host.Frame();
-        }
-        Assert.Equal(new[] { GameState.Intro, GameState.MainMenu, GameState.StartGame }, StateRecorder.states);
+        Assert.Equal(1, Count("state: MainMenu"));
+        Press(KeyCode.Space);
+        Host.Frame();
+        Press(KeyCode.Mouse0);
+        Assert.Equal(1, Count("state: StartGame"));
         Host.Run(0.9f);
-        Assert.Empty(StateRecorder.tutorial);
+        Assert.Equal(0, Count("tutorial: start"));
         Host.Run(0.1f);
-        Assert.Equal(new[] { true }, StateRecorder.tutorial);
+        Assert.Equal(1, Count("tutorial: start"));
+
+        G.i.DelayedStartGame(0.5f);
+        Host.Run(0.45f);
+        Assert.Equal(0, Count("state: Game"));
+        Host.Run(0.1f);
+        Assert.Equal(1, Count("state: Game"));
+        float elapsed = G.i.elapsedTime;
+        Host.Run(1f);
+        Assert.Equal(elapsed + 1f, G.i.elapsedTime, 2);
+
+        G.i.EndGame();
+        Assert.Equal(1, Count("state: End"));
+        Host.Run(1f);
+        Assert.Equal(elapsed + 1f, G.i.elapsedTime, 2);
+        Press(KeyCode.Equals);
+        Assert.Equal(2, Count("state: StartGame"));
+
+        G old = G.i;
+        G.i.StartNewGame();
+        Host.Frame();
+        Assert.False(old);
+        Assert.Equal(2, Count("state: Intro"));
+        G.i.ResetGame();
+        Host.Frame();
+        Assert.Equal(3, Count("state: Intro"));
     }
 }
