@@ -15,7 +15,7 @@ public class ReleaseSpawnOnBombEvent : MonoBehaviour
 
     private void HandleOnFireBomb()
     {
-        // Runs even for a free point, which adds it to the manager's list again.
+        // Runs even for a free point, which stays listed once.
         this.spawn.ResetSpawnPoint();
     }
 

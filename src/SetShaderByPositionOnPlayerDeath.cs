@@ -10,7 +10,7 @@ public class SetShaderByPositionOnPlayerDeath : MonoBehaviour
     public Shader newMaskingShader;
     private SpriteRenderer spr;
 
-    private void Start()
+    private void Awake()
     {
         this.spr = this.GetComponent<SpriteRenderer>();
     }
@@ -18,8 +18,6 @@ public class SetShaderByPositionOnPlayerDeath : MonoBehaviour
     private void OnEnable()
     {
         G.i.OnPlayerDeath += new G.OnPlayerStuff(this.HandleOnPlayerDeath);
-        // Uses spr from Start; OnEnable runs before Start on first enable, when spr is still
-        // unset.
         this.spr.material.shader = this.defaultShader;
     }
 

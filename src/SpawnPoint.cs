@@ -35,7 +35,6 @@ public class SpawnPoint : MonoBehaviour
 
     private void Start()
     {
-        // Also added in ResetSpawnPoint, so nothing here stops the same point being listed twice.
         EnemySpawnManager.instance.spawnPoints.Add(this);
         G.i.OnPlayerDeath += new G.OnPlayerStuff(this.HandleOnPlayerDeath);
     }
@@ -63,14 +62,14 @@ public class SpawnPoint : MonoBehaviour
 
     public void UseSpawn()
     {
-        // Remove takes out only one entry, so a point added twice stays listed once.
         EnemySpawnManager.instance.spawnPoints.Remove(this);
         this.canSpawn = false;
     }
 
     public void ResetSpawnPoint()
     {
-        EnemySpawnManager.instance.spawnPoints.Add(this);
+        if (!EnemySpawnManager.instance.spawnPoints.Contains(this))
+            EnemySpawnManager.instance.spawnPoints.Add(this);
         this.isStarting = true;
         this.canSpawn = true;
         this.t = 0.0f;

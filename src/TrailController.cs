@@ -60,6 +60,7 @@ public class TrailController : MonoBehaviour {
         // missed, and the 1.6 s step then settles on the standard look.
         StartCoroutine(Auto.Wait(1.45f, () => {
             G.i.OnHeating += HandleOnHeating;
+            G.i.OnHeatUp += HandleOnHeatUp;
             G.i.OnBounceIncrease += HandleOnBounceIncrease;
             G.i.OnPlayerInvul += HandleOnPlayerInvul;
             G.i.OnPlayerChangeDirection += HandleOnPlayerChangeDirection;
@@ -109,6 +110,7 @@ public class TrailController : MonoBehaviour {
             G.i.OnPlayerChangeDirection -= HandleOnPlayerChangeDirection;
             G.i.OnPlayerDeath -= HandleOnPlayerDeath;
             G.i.OnHeating -= HandleOnHeating;
+            G.i.OnHeatUp -= HandleOnHeatUp;
             G.i.OnPlayerShield -= HandleOnPlayerShield;
         }
     }

@@ -1,0 +1,63 @@
+using UnityEngine;
+using Xunit;
+
+public class PlayerTests : SceneTest
+{
+    private static float Alpha(string name) => Get<SpriteRenderer>(name).color.a;
+
+    [Fact]
+    public void DeathMasksAndFadesTheBirdStopsItsTurnFadesTheTrailAndResetsSpawns()
+    {
+        Host.Frame();
+        SpriteRenderer bird = Get<SpriteRenderer>("Player");
+        Assert.Equal("Custom/BirdDefault", bird.material.shader.name);
+        ToStartGame();
+        G.i.DelayedStartGame(0f);
+        Host.Run(1.6f);
+        Assert.Equal(1f, Alpha("TrailStandard"));
+        SpawnPoint spawn = Get<SpawnPoint>("SpawnLeft");
+        EnemySpawnManager.instance.TriggerSpawnEnemy(spawn, true);
+        G.i.TriggerOnHeating(HeatState.Heating);
+        Host.Run(0.5f);
+
+        G.i.TriggerPlayerDeath();
+        float angle = bird.transform.localRotation.eulerAngles.z;
+        Assert.Equal("Custom/BirdMask", bird.material.shader.name);
+        Assert.Equal(0f, bird.material.GetFloat("_Forwards"));
+        Assert.False(Get<RotatePlayer>("Player").enabled);
+        Assert.Contains(spawn, EnemySpawnManager.instance.spawnPoints);
+        Host.Run(0.25f);
+        Assert.InRange(bird.color.a, 0.05f, 0.95f);
+        Host.Run(0.3f);
+        Assert.Equal(0f, bird.color.a);
+        Assert.Equal(0f, Alpha("TrailStandard"));
+        Assert.Equal(angle, bird.transform.localRotation.eulerAngles.z);
+    }
+
+    [Fact]
+    public void TrailCrossFadesPerHeatStateInvulnerabilityAndFlipsAtTheBounceSpeed()
+    {
+        Host.Run(2.1f);
+        Assert.Equal(new[] { 1f, 0f, 0f, 0f }, new[] { Alpha("TrailStandard"), Alpha("TrailPowerdown"), Alpha("ZombieGlow"), Alpha("TrailInvul") });
+        G.i.TriggerOnHeating(HeatState.Heating);
+        Host.Run(0.85f);
+        Assert.Equal(new[] { 0f, 1f, 1f }, new[] { Alpha("TrailStandard"), Alpha("TrailPowerdown"), Alpha("TrailGlow") });
+        G.i.TriggerHeating(5);
+        Host.Run(0.45f);
+        Assert.Equal(1f, Alpha("ZombieGlow"));
+        G.i.TriggerPlayerInvul(true);
+        Host.Run(0.25f);
+        Assert.Equal(new[] { 1f, 0f }, new[] { Alpha("TrailInvul"), Alpha("ZombieGlow") });
+        G.i.TriggerPlayerInvul(false);
+        Host.Run(0.45f);
+        Assert.Equal(new[] { 1f, 0f }, new[] { Alpha("TrailStandard"), Alpha("TrailInvul") });
+
+        Transform trail = Find("Trail").transform;
+        Assert.True(trail.localScale.y > 1.2f);
+        G.i.TriggerBounceIncrease(13);
+        G.i.TriggerPlayerChange(true);
+        Assert.True(trail.localScale.y < -1.2f);
+        Host.Run(0.12f);
+        Assert.Equal(-1f, trail.localScale.y);
+    }
+}
