@@ -3,8 +3,6 @@ using Xunit;
 
 public class PlayerTests : SceneTest
 {
-    private static float Alpha(string name) => Get<SpriteRenderer>(name).color.a;
-
     [Fact]
     public void DeathMasksAndFadesTheBirdStopsItsTurnFadesTheTrailAndResetsSpawns()
     {
@@ -59,5 +57,81 @@ public class PlayerTests : SceneTest
         Assert.True(trail.localScale.y < -1.2f);
         Host.Run(0.12f);
         Assert.Equal(-1f, trail.localScale.y);
+    }
+
+    [Fact]
+    public void ShieldRaisesTheBirdAndFadesTheGlowsThenRestoresItAndFadesTheShieldAtItsEnd()
+    {
+        Host.Run(1.6f);
+        G.i.TriggerOnHeating(HeatState.Heating);
+        Host.Run(0.85f);
+        Assert.Equal(1f, Alpha("TrailGlow"));
+        G.i.TriggerPlayerShield(true);
+        Assert.Equal(2, Get<SpriteRenderer>("Player").sortingOrder);
+        Host.Run(0.1f);
+        Assert.Equal(0f, Alpha("TrailGlow"));
+        Assert.Equal(1f, Alpha("Shield"));
+        G.i.TriggerPlayerShield(false);
+        Assert.Equal(1, Get<SpriteRenderer>("Player").sortingOrder);
+        Host.Run(0.25f);
+        Assert.InRange(Alpha("Shield"), 0.05f, 0.95f);
+        Host.Run(0.3f);
+        Assert.Equal(0f, Alpha("Shield"));
+    }
+
+    [Fact]
+    public void OnlyThePlayerEnteringAGateTriggerSwingsItOpenOnTheRightAndClosedOnTheLeft()
+    {
+        Host.Frame();
+        Collider2D player = Get<Collider2D>("Player");
+        Host.Touch(Find("GateTriggerRight"), Get<Collider2D>("Bomb"));
+        Host.Run(0.3f);
+        Assert.Equal(0f, Angle("Gate"));
+        Host.Touch(Find("GateTriggerRight"), player);
+        Host.Run(0.3f);
+        Assert.Equal(45f, Angle("Gate"));
+        Host.Touch(Find("GateTriggerLeft"), player);
+        Host.Run(0.1f);
+        Assert.InRange(Angle("Gate"), -44f, 44f);
+        Host.Run(0.2f);
+        Assert.Equal(-45f, Angle("Gate"));
+    }
+
+    [Fact]
+    public void BirdTurnsPerHeatStateOnlyFromGameOnAndReturnsOnInvulnerability()
+    {
+        Host.Frame();
+        G.i.TriggerOnHeating(HeatState.Zombie);
+        Host.Run(1f);
+        Assert.Equal(0f, Angle("Player"));
+        ToStartGame();
+        G.i.DelayedStartGame(0f);
+        Host.Run(0.1f);
+        Assert.True(Get<RotatePlayer>("Player").enabled);
+
+        G.i.TriggerOnHeating(HeatState.Heating);
+        Host.Run(0.75f);
+        Assert.InRange(Angle("Player"), 1f, 29f);
+        Host.Run(0.8f);
+        Assert.Equal(30f, Angle("Player"));
+        G.i.TriggerOnHeating(HeatState.Overheat);
+        Assert.Equal(0f, Angle("Player"));
+        Host.Run(0.3f);
+        Assert.Equal(60f, Angle("Player"));
+        G.i.TriggerPlayerInvul(true);
+        Host.Run(0.25f);
+        Assert.Equal(0f, Angle("Player"));
+    }
+
+    [Fact]
+    public void TriggerOnHeatingFiresOnlyOnAChangeOfHeatState()
+    {
+        int heard = 0;
+        G.i.OnHeating += state => heard++;
+        G.i.TriggerOnHeating(HeatState.Heating);
+        G.i.TriggerOnHeating(HeatState.Heating);
+        Assert.Equal(1, heard);
+        G.i.TriggerOnHeating(HeatState.Standard);
+        Assert.Equal(2, heard);
     }
 }

@@ -31,6 +31,10 @@ public abstract class SceneTest : IDisposable
 
     protected static T Get<T>(string name) => Find(name).GetComponent<T>();
 
+    protected static float Alpha(string name) => Get<SpriteRenderer>(name).color.a;
+
+    protected static float Angle(string name) => Find(name).transform.localRotation.eulerAngles.z;
+
     protected static void Press(KeyCode key)
     {
         Host.Press(key);
