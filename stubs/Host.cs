@@ -30,6 +30,7 @@ namespace UnityEngine
         {
             Time.timeScale = 1f;
             Input.held.Clear();
+            Input.pressed.Clear();
             PlayerPrefs.values.Clear();
             iCloudManager.Reset();
             HasQuit = reloading = quitting = false;
