@@ -54,9 +54,10 @@ public static class Program
                 Call(Find(w[1]), w[2], w.Skip(3).ToArray());
                 break;
             case "set":
-                FieldInfo field = Find(w[1]).GetComponents<Component>().Select(c => c.GetType().GetField(w[2]))
-                    .FirstOrDefault(f => f != null) ?? throw new ArgumentException("no field " + w[2]);
-                field.SetValue(Find(w[1]).GetComponents<Component>().First(field.DeclaringType.IsInstanceOfType), Convert(w[3], field.FieldType));
+                Component target = Find(w[1]).GetComponents<Component>().FirstOrDefault(c => c.GetType().GetField(w[2]) != null)
+                    ?? throw new ArgumentException("no field " + w[2] + " on " + w[1]);
+                FieldInfo field = target.GetType().GetField(w[2]);
+                field.SetValue(target, Convert(w[3], field.FieldType));
                 break;
             case "touch":
                 Host.Touch(Find(w[1]), Find(w[2]).GetComponent<Collider2D>());
