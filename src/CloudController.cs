@@ -31,6 +31,12 @@ public class CloudController : MonoBehaviour {
         ISN_Singleton<iCloudManager>.Instance.init();
     }
 
+    void OnDestroy()
+    {
+        iCloudManager.OnCloundInitAction -= OnCloundInitAction;
+        iCloudManager.OnCloudDataReceivedAction -= HandleOnCloudDataReceivedAction;
+    }
+
     void OnCloundInitAction(ISN_Result result)
     {
         if (result.IsSucceeded)

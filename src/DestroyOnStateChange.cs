@@ -12,6 +12,13 @@ public class DestroyOnStateChange : MonoBehaviour
         G.i.OnStateChange += new G.OnStateChangeHandler(this.HandleOnStateChange);
     }
 
+    private void OnDestroy()
+    {
+        if (!((Object) G.i != (Object) null))
+            return;
+        G.i.OnStateChange -= new G.OnStateChangeHandler(this.HandleOnStateChange);
+    }
+
     private void HandleOnStateChange(GameState state)
     {
         if (state != this.desiredState)

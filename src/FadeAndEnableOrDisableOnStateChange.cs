@@ -37,6 +37,8 @@ public class FadeAndEnableOrDisableOnStateChange : MonoBehaviour
     {
         if (nextState == this.onState)
         {
+            // A fade-out still running is stopped, so its callback cannot deactivate the object again.
+            this.StopAllCoroutines();
             // Activated before fading so the fade coroutine shows on a visible object.
             this.gObj.SetActive(true);
             if ((Object) this.img != (Object) null)

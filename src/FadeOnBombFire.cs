@@ -23,11 +23,12 @@ public class FadeOnBombFire : MonoBehaviour
 
     private void HandleOnFireBomb()
     {
+        float duration = this.duration;
         if (this.randomize)
-            this.duration *= Random.value + 0.1f;
+            duration *= Random.value + 0.1f;
         if (!((Object) this.spr != (Object) null))
             return;
-        this.StartCoroutine(this.spr.FadeSprite(this.spr.color.a, 0.0f, this.duration, this.delay, null));
+        this.StartCoroutine(this.spr.FadeSprite(this.spr.color.a, 0.0f, duration, this.delay, null));
     }
 
     private void OnDestroy()

@@ -29,9 +29,10 @@ public class FadeOnShieldDeath : MonoBehaviour
             Color color = this.spr.color;
             color.a = 1f;
             this.spr.color = color;
+            float duration = this.duration;
             if (this.randomize)
-                this.duration *= Random.value + 0.1f;
-            this.StartCoroutine(this.spr.FadeSprite(this.spr.color.a, 0.0f, this.duration, this.delay, null));
+                duration *= Random.value + 0.1f;
+            this.StartCoroutine(this.spr.FadeSprite(this.spr.color.a, 0.0f, duration, this.delay, null));
         }
     }
 

@@ -294,8 +294,9 @@ public class G : MonoBehaviour {
 		{
 			this.OnStateUpdateHandler += () =>
 			{
-				if (Input.anyKeyDown || Input.GetMouseButtonDown(0))
+				if (Input.anyKeyDown || Input.GetMouseButtonDown(0) || prepareAfterLoad)
 				{
+					prepareAfterLoad = false;
 					this.PrepareGame();
 				}
 			};
@@ -392,9 +393,12 @@ public class G : MonoBehaviour {
 		Application.LoadLevel(Application.loadedLevel);
 	}
 
+	// The reload discards this object, so the new scene's G prepares the game once its menu is up.
+	private static bool prepareAfterLoad;
+
 	public void StartNewGame(){
 		this.ResetGame();
-		this.PrepareGame();	
+		prepareAfterLoad = true;
 	}
 	public void EndGame(){
 		this.SetGameState(GameState.End);
@@ -439,7 +443,7 @@ public class G : MonoBehaviour {
 
 	public void FinishedStateChange()
 	{
-		this.gameState = gameState;
+		this.gameState = this.currentState;
 	}
 
     //Singleton

@@ -19,10 +19,12 @@ public class PlaySoundOnHighScore : MonoBehaviour
 
     private void HandleOnHighScore(bool isNewScore, int newScore)
     {
-        // Activating fires OnEnable, so a newly shown object plays the sound from both OnEnable
-        // and the lines below.
+        // Activating fires OnEnable, which plays the sound for a newly shown object.
         if (isNewScore && !this.gameObject.activeInHierarchy)
+        {
             this.gameObject.SetActive(true);
+            return;
+        }
         if (!isNewScore)
             return;
         this.StartCoroutine(Auto.Wait(0.2f, new System.Action(() => AudioManager.instance.PlayAudio(this.congrationSnd))));

@@ -78,11 +78,12 @@ public class RotatePlayer : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Stopping the rotator and disabling the component leaves canMove true, so later events can
-    /// still drive the rotator.
+    /// Stops the rotator and clears canMove, so later events leave the dead bird still until the
+    /// next Game state.
     /// </summary>
     private void HandleOnPlayerDeath() {
         rotator.Stop();
+        canMove = false;
         this.enabled = false;
     }
 

@@ -47,9 +47,10 @@ public class TrailController : MonoBehaviour {
         currentState = 6;
         currentSpeed = speed1;
         // Forces y positive because a direction flip may have left it negative when the object was
-        // disabled.
+        // disabled; targetScale flips back with it.
         if (origScale.y < 0) {
             origScale.y *= -1;
+            targetScale.y *= -1;
         }
         transform.localScale = targetScale;
         transform.localRotation = Quaternion.Euler(startRotation);

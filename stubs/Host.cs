@@ -144,8 +144,8 @@ namespace UnityEngine
                 behaviours.Remove(b);
                 (b as MonoBehaviour)?.StopAllCoroutines();
             }
-            c.destroyed = true;
             c.gameObject.components.Remove(c);
+            c.destroyed = true;
         }
 
         /// <summary>The message method of that name and argument count, whatever its access.</summary>

@@ -134,7 +134,14 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        public GameObject gameObject { get; internal set; }
+        private GameObject owner;
+
+        /// <summary>As in the engine, a destroyed component throws when its object is asked for.</summary>
+        public GameObject gameObject
+        {
+            get => destroyed ? throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.") : owner;
+            internal set => owner = value;
+        }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag => gameObject.tag;
@@ -151,6 +158,13 @@ namespace UnityEngine
                 if (found == null)
                     found = child.GetComponentInChildren<T>();
             return found;
+        }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
         }
     }
 

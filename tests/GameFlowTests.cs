@@ -31,6 +31,8 @@ public class GameFlowTests : SceneTest
 
         G.i.EndGame();
         Assert.Equal(1, Count("state: End"));
+        G.i.FinishedStateChange();
+        Assert.Equal(GameState.End, G.i.gameState);
         Host.Run(1f);
         Assert.Equal(elapsed + 1f, G.i.elapsedTime, 2);
         Press(KeyCode.Equals);
@@ -41,6 +43,8 @@ public class GameFlowTests : SceneTest
         Host.Frame();
         Assert.False(old);
         Assert.Equal(2, Count("state: Intro"));
+        Host.Run(0.5f);
+        Assert.Equal(3, Count("state: StartGame"));
         G.i.ResetGame();
         Host.Frame();
         Assert.Equal(3, Count("state: Intro"));

@@ -57,6 +57,12 @@ public class PlayerTests : SceneTest
         Assert.True(trail.localScale.y < -1.2f);
         Host.Run(0.12f);
         Assert.Equal(-1f, trail.localScale.y);
+        trail.gameObject.SetActive(false);
+        trail.gameObject.SetActive(true);
+        Host.Run(1.6f);
+        G.i.TriggerHeating(0);
+        Host.Run(2.9f);
+        Assert.Equal(1.5f, trail.localScale.y);
     }
 
     [Fact]

@@ -59,7 +59,7 @@ public class ServiceTests : SceneTest
         Assert.True(newBest.activeSelf);
         Assert.False(label.activeSelf);
         Host.Run(0.25f);
-        Assert.Equal(2, Count("sound: congratsSnd"));
+        Assert.Equal(1, Count("sound: congratsSnd"));
 
         G.i.StartGame();
         G.i.numBounces = 5;
@@ -67,6 +67,6 @@ public class ServiceTests : SceneTest
         Assert.False(newBest.activeSelf);
         Assert.True(label.activeSelf);
         Host.Run(0.25f);
-        Assert.Equal(2, Count("sound: congratsSnd"));
+        Assert.Equal(1, Count("sound: congratsSnd"));
     }
 }

@@ -20,6 +20,8 @@ public class VisualTests : SceneTest
         Assert.True(Find("Title").activeSelf);
         Host.Run(0.35f);
         Assert.False(Find("Title").activeSelf);
+        G.i.SetGameState(GameState.MainMenu);
+        Assert.True(Find("Title").activeSelf);
 
         G.i.DelayedStartGame(0f);
         Host.Frame();
