@@ -18,14 +18,14 @@ public class ChangePlayerDirectionOnTrigger : MonoBehaviour
     /// </summary>
     private int CheckQuadrant(Vector3 pos)
     {
-        if ((double) pos.x < 0.0 && (double) pos.y > 0.0)
+        if (pos.x < 0.0f && pos.y > 0.0f)
             return 0;
-        if ((double) pos.x > 0.0 && (double) pos.y > 0.0)
+        if (pos.x > 0.0f && pos.y > 0.0f)
             return 1;
-        if ((double) pos.x < 0.0 && (double) pos.y < 0.0)
+        if (pos.x < 0.0f && pos.y < 0.0f)
             return 0;
         // A point exactly on an axis returns 4, which RotateFromQuadrant ignores.
-        return (double) pos.x > 0.0 && (double) pos.y < 0.0 ? 1 : 4;
+        return pos.x > 0.0f && pos.y < 0.0f ? 1 : 4;
     }
 
     private void RotateFromQuadrant(int quadrant)
@@ -42,7 +42,7 @@ public class ChangePlayerDirectionOnTrigger : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D col)
     {
-        if (!(bool) col.GetComponent<PlayerMovement>())
+        if (!col.GetComponent<PlayerMovement>())
             return;
         // Uses localPosition, so the quadrant is taken relative to the parent, not world space.
         this.RotateFromQuadrant(this.CheckQuadrant(this.transform.localPosition));

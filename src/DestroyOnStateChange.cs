@@ -14,7 +14,7 @@ public class DestroyOnStateChange : MonoBehaviour
 
     private void OnDestroy()
     {
-        if (!((Object) G.i != (Object) null))
+        if (G.i == null)
             return;
         G.i.OnStateChange -= new G.OnStateChangeHandler(this.HandleOnStateChange);
     }
@@ -23,6 +23,6 @@ public class DestroyOnStateChange : MonoBehaviour
     {
         if (state != this.desiredState)
             return;
-        Object.Destroy((Object) this.gameObject);
+        Object.Destroy(this.gameObject);
     }
 }

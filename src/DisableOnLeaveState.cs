@@ -17,7 +17,7 @@ public class DisableOnLeaveState : MonoBehaviour
     {
         if (nextState == this.desiredState)
         {
-            Debug.Log((object) "entering desired state");
+            Debug.Log("entering desired state");
         }
         else if (this.desiredState == this.lastState && this.gameObject.activeInHierarchy)
         {

@@ -28,7 +28,7 @@ public class EnableOrDisableOnHighScore : MonoBehaviour
         {
             if (this.shouldDisable)
             {
-                MonoBehaviour.print((object) "DISABLING THING");
+                MonoBehaviour.print("DISABLING THING");
                 this.gameObject.SetActive(false);
             }
             else

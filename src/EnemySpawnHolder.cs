@@ -15,15 +15,15 @@ public class EnemySpawnHolder : MonoBehaviour
     public void HoldSpawn(SpawnPoint newSpawnPos)
     {
         this.spawnPos = newSpawnPos;
-        // The bool cast is Unity's null check, so holding a spawn with no manager in the scene
-        // just stores the point.
-        if ((bool) EnemySpawnManager.instance)
+        // Testing the instance as a bool is Unity's null check, so holding a spawn with no manager
+        // in the scene just stores the point.
+        if (EnemySpawnManager.instance)
             EnemySpawnManager.instance.TriggerSpawnEnemy(this.spawnPos, true);
     }
 
     public void ReleaseSpawn()
     {
-        if ((bool) EnemySpawnManager.instance)
+        if (EnemySpawnManager.instance)
             EnemySpawnManager.instance.TriggerSpawnEnemy(this.spawnPos, false);
     }
 

@@ -28,7 +28,7 @@ public class FadeAndEnableOrDisableOnStateChange : MonoBehaviour
 
     private void OnDestroy()
     {
-        if (!((Object) G.i != (Object) null))
+        if (G.i == null)
             return;
         G.i.OnStateChange -= new G.OnStateChangeHandler(this.HandleOnStateChange);
     }
@@ -41,16 +41,16 @@ public class FadeAndEnableOrDisableOnStateChange : MonoBehaviour
             this.StopAllCoroutines();
             // Activated before fading so the fade coroutine shows on a visible object.
             this.gObj.SetActive(true);
-            if ((Object) this.img != (Object) null)
+            if (this.img != null)
                 this.StartCoroutine(this.img.FadeImageAlpha(this.img.color.a, 1f, this.duration, null));
-            if (!((Object) this.spr != (Object) null))
+            if (this.spr == null)
                 return;
             // Sprites start the fade in at alpha 0 while images start from their current alpha.
             this.StartCoroutine(this.spr.FadeSprite(0.0f, 1f, this.duration, 0.0f, null));
         }
         else if (nextState == this.offState)
         {
-            if ((Object) this.img != (Object) null)
+            if (this.img != null)
             {
                 // Deactivation waits for the fade callback, so the object stays visible until
                 // fully clear.
@@ -58,7 +58,7 @@ public class FadeAndEnableOrDisableOnStateChange : MonoBehaviour
             }
             else
             {
-                if (!((Object) this.spr != (Object) null))
+                if (this.spr == null)
                     return;
                 this.StartCoroutine(this.spr.FadeSprite(this.spr.color.a, 0.0f, this.duration, 0.0f, new System.Action(this.DisableAfterSpriteFade)));
             }

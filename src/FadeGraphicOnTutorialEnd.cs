@@ -39,7 +39,7 @@ public class FadeGraphicOnTutorialEnd : MonoBehaviour
 
     private void FadeOut()
     {
-        if (!((Object) this.img != (Object) null))
+        if (this.img == null)
             return;
         // Fades from the current alpha, so a partly faded graphic does not jump back.
         this.StartCoroutine(this.img.FadeImageAlpha(this.img.color.a, this.target, this.duration, new System.Action(this.DisableOnEnd)));

@@ -26,7 +26,7 @@ public class FadeOnBombFire : MonoBehaviour
         float duration = this.duration;
         if (this.randomize)
             duration *= Random.value + 0.1f;
-        if (!((Object) this.spr != (Object) null))
+        if (this.spr == null)
             return;
         this.StartCoroutine(this.spr.FadeSprite(this.spr.color.a, 0.0f, duration, this.delay, null));
     }
@@ -35,7 +35,7 @@ public class FadeOnBombFire : MonoBehaviour
     {
         this.StopAllCoroutines();
         // G.i may already be gone during shutdown, so removal is skipped then.
-        if (!((Object) G.i != (Object) null))
+        if (G.i == null)
             return;
         G.i.OnFireBomb -= new G.OnPlayerStuff(this.HandleOnFireBomb);
     }
@@ -43,7 +43,7 @@ public class FadeOnBombFire : MonoBehaviour
     private void OnDisable()
     {
         this.StopAllCoroutines();
-        if (!((Object) G.i != (Object) null))
+        if (G.i == null)
             return;
         G.i.OnFireBomb -= new G.OnPlayerStuff(this.HandleOnFireBomb);
     }

@@ -23,16 +23,16 @@ public class FadeOnPlayerDeath : MonoBehaviour
     private void Awake()
     {
         G.i.OnPlayerDeath += new G.OnPlayerStuff(this.HandleOnPlayerDeath);
-        if ((bool) this.GetComponent<SpriteRenderer>())
+        if (this.GetComponent<SpriteRenderer>())
             this.spr = this.GetComponent<SpriteRenderer>();
-        if ((bool) this.GetComponent<Graphic>())
+        if (this.GetComponent<Graphic>())
             this.img = this.GetComponent<Graphic>();
         // With isChild, components found in children take the place of any found on this object.
         if (!this.isChild)
             return;
-        if ((bool) this.GetComponentInChildren<SpriteRenderer>())
+        if (this.GetComponentInChildren<SpriteRenderer>())
             this.spr = this.GetComponentInChildren<SpriteRenderer>();
-        if (!(bool) this.GetComponentInChildren<Graphic>())
+        if (!this.GetComponentInChildren<Graphic>())
             return;
         this.img = this.GetComponentInChildren<Graphic>();
     }
@@ -46,13 +46,13 @@ public class FadeOnPlayerDeath : MonoBehaviour
         // Stopping fades and restoring alpha to 1 lets the object appear opaque when enabled
         // again.
         this.StopAllCoroutines();
-        if ((Object) this.img != (Object) null)
+        if (this.img != null)
         {
             this.tempCol = this.img.color;
             this.tempCol.a = 1f;
             this.img.color = this.tempCol;
         }
-        if (!((Object) this.spr != (Object) null))
+        if (this.spr == null)
             return;
         this.tempCol = this.spr.color;
         this.tempCol.a = 1f;
@@ -61,7 +61,7 @@ public class FadeOnPlayerDeath : MonoBehaviour
 
     private void OnDestroy()
     {
-        if (!((Object) G.i != (Object) null))
+        if (G.i == null)
             return;
         G.i.OnPlayerDeath -= new G.OnPlayerStuff(this.HandleOnPlayerDeath);
     }
@@ -73,7 +73,7 @@ public class FadeOnPlayerDeath : MonoBehaviour
             return;
         if (this.randomize)
             this.duration *= Random.value + 0.3f;
-        if ((Object) this.img != (Object) null)
+        if (this.img != null)
         {
             this.tempCol = this.img.color;
             // Alpha is forced to 1 first, so every fade starts fully opaque.
@@ -83,7 +83,7 @@ public class FadeOnPlayerDeath : MonoBehaviour
             // directly.
             this.StartCoroutine(Auto.Wait(this.delay, new System.Action(this.FadeImage)));
         }
-        if (!((Object) this.spr != (Object) null))
+        if (this.spr == null)
             return;
         this.tempCol = this.spr.color;
         this.tempCol.a = 1f;

@@ -38,7 +38,7 @@ public class FadeOnShieldDeath : MonoBehaviour
 
     private void OnDisable()
     {
-        if (!((Object) G.i != (Object) null))
+        if (G.i == null)
             return;
         G.i.OnPlayerShield -= new G.GameEvent(this.HandleOnPlayerShield);
     }

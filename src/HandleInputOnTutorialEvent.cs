@@ -31,7 +31,7 @@ public class HandleInputOnTutorialEvent : MonoBehaviour
             // Time is not cleared when input stops, so separate short presses add up.
             if (Input.anyKey || Input.GetMouseButton(0))
                 this.duration += Time.deltaTime;
-            if ((double) this.duration >= (double) this.timeToHold)
+            if (this.duration >= this.timeToHold)
             {
                 // Cleared before triggering the end, so the end is not sent again next frame.
                 this.canInput = false;

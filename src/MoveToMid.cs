@@ -23,7 +23,7 @@ public class MoveToMid : MonoBehaviour
 
     private void Start()
     {
-        if ((bool) GetComponent<DestroyOnTriggerEnter2D>())
+        if (GetComponent<DestroyOnTriggerEnter2D>())
             GetComponent<DestroyOnTriggerEnter2D>().explosionSnd = AudioManager.instance.g1Death;
         // Trail starts fading from 1 to 0 over 0.05 s, so it is hidden before the launch fades it
         // back in.
@@ -34,7 +34,7 @@ public class MoveToMid : MonoBehaviour
         this.mat.SetFloat("_MaskPosition", 0.0f);
         // Enemies on the right keep the angle and set _Forwards to 1; left ones flip the sign of
         // the angle, so both sides aim inward.
-        if ((double) this.transform.position.x > 0.0)
+        if (this.transform.position.x > 0.0f)
         {
             this.mat.SetFloat("_Forwards", 1f);
             this.StartCoroutine(Auto.Wait(this.duration, new System.Action(this.Move)));
@@ -64,18 +64,18 @@ public class MoveToMid : MonoBehaviour
         // defaults.
         this.StartCoroutine(Auto.Wait(1.4f, new System.Action(() =>
         {
-            if ((Object)this.spawnHolder != (Object)null)
+            if (this.spawnHolder != null)
                 this.spawnHolder.ReleaseSpawn();
-            if ((Object)this.trail != (Object)null)
-                this.StartCoroutine(this.trail.FadeSprite(0.0f, 1f, 0.2f, 0.0f, (System.Action)null));
+            if (this.trail != null)
+                this.StartCoroutine(this.trail.FadeSprite(0.0f, 1f, 0.2f, 0.0f, null));
             // Distance is -x, so an enemy at x = 3 travels 3 units along the angle, landing near x
             // = 0.
             this.target = Auto.GetPosByAngle(this.transform.position, -this.transform.position.x, this.angle);
-            this.StartCoroutine(Auto.MoveTo(this.transform, this.target, 1.5f, this.easer, (System.Action)null));
-            if ((Object)this.fireSnd != (Object)null)
+            this.StartCoroutine(Auto.MoveTo(this.transform, this.target, 1.5f, this.easer, null));
+            if (this.fireSnd != null)
                 AudioManager.instance.PlayAudio(this.fireSnd);
-            if ((Object)this.glow != (Object)null)
-                this.StartCoroutine(this.glow.FadeSprite(1f, 0.0f, 0.2f, 0.0f, (System.Action)null));
+            if (this.glow != null)
+                this.StartCoroutine(this.glow.FadeSprite(1f, 0.0f, 0.2f, 0.0f, null));
         })));
     }
 }

@@ -23,7 +23,7 @@ public class SetShaderByPositionOnPlayerDeath : MonoBehaviour
 
     private void OnDisable()
     {
-        if (!((Object) G.i != (Object) null))
+        if (G.i == null)
             return;
         G.i.OnPlayerDeath -= new G.OnPlayerStuff(this.HandleOnPlayerDeath);
     }
@@ -34,7 +34,7 @@ public class SetShaderByPositionOnPlayerDeath : MonoBehaviour
         this.spr.material.shader = this.newMaskingShader;
         this.GetComponent<Renderer>().material.SetFloat("_MaskPosition", 0.0f);
         // Same rule as MoveToMid: right side sets _Forwards to 1, left sets 0.
-        if ((double) this.transform.position.x > 0.0)
+        if (this.transform.position.x > 0.0f)
             this.GetComponent<Renderer>().material.SetFloat("_Forwards", 1f);
         else
             this.GetComponent<Renderer>().material.SetFloat("_Forwards", 0.0f);

@@ -21,7 +21,7 @@ public class SpawnPoint : MonoBehaviour
     private void HandleOnSpawnEnemy(SpawnPoint spawnPoint, bool isHeld)
     {
         // The event goes to every point, so each one ignores calls meant for another.
-        if ((Object) spawnPoint != (Object) this)
+        if (spawnPoint != this)
             return;
         if (isHeld)
             this.UseSpawn();
@@ -54,7 +54,7 @@ public class SpawnPoint : MonoBehaviour
             return;
         if (this.isStarting)
             this.isStarting = false;
-        if ((double) this.t < (double) this.timeTillCanSpawn)
+        if (this.t < this.timeTillCanSpawn)
             this.t += Time.deltaTime;
         else
             this.ResetSpawnPoint();

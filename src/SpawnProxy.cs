@@ -16,14 +16,14 @@ public class SpawnProxy : MonoBehaviour
         this.timeToHoldSpawnPos = 8f;
         // Detaching from the parent keeps the reserved position fixed if the parent moves or is
         // destroyed.
-        this.transform.parent = (Transform) null;
+        this.transform.parent = null;
         this.pos = this.transform.position;
         EnemySpawnManager.instance.usedSpawnPositions.Add(this.pos);
     }
 
     private void Update()
     {
-        if ((double) this.t < (double) this.timeToHoldSpawnPos)
+        if (this.t < this.timeToHoldSpawnPos)
         {
             this.t += Time.deltaTime;
         }
@@ -32,7 +32,7 @@ public class SpawnProxy : MonoBehaviour
             // The position is removed before destroying, so the reservation never outlives this
             // object.
             EnemySpawnManager.instance.usedSpawnPositions.Remove(this.pos);
-            Object.Destroy((Object) this.gameObject);
+            Object.Destroy(this.gameObject);
         }
     }
 }

@@ -15,7 +15,7 @@ public class SwitchShaderSuperInvincibility : MonoBehaviour
 
     private void OnDisable()
     {
-        if (!((Object) G.i != (Object) null))
+        if (G.i == null)
             return;
         G.i.OnSuperInvul -= new G.TimedGameEvent(this.HandleOnSuperInvul);
     }
