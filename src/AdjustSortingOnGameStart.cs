@@ -7,7 +7,7 @@ public class AdjustSortingOnGameStart : MonoBehaviour
 {
     private void Awake()
     {
-        G.i.OnStateChange += new G.OnStateChangeHandler(this.HandleOnStateChange);
+        G.i.OnStateChange += this.HandleOnStateChange;
     }
 
     private void HandleOnStateChange(GameState nextState)
@@ -16,6 +16,6 @@ public class AdjustSortingOnGameStart : MonoBehaviour
             return;
         this.GetComponent<SpriteRenderer>().sortingLayerID = 0;
         // Unsubscribing stops later entries into Game from applying the change again.
-        G.i.OnStateChange -= new G.OnStateChangeHandler(this.HandleOnStateChange);
+        G.i.OnStateChange -= this.HandleOnStateChange;
     }
 }

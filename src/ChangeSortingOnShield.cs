@@ -16,7 +16,7 @@ public class ChangeSortingOnShield : MonoBehaviour
         // Captured once, so later changes to sortingOrder made elsewhere are overwritten when the
         // shield ends.
         this.origLayer = this.spr.sortingOrder;
-        G.i.OnPlayerShield += new G.GameEvent(this.HandleOnPlayerShield);
+        G.i.OnPlayerShield += this.HandleOnPlayerShield;
     }
 
     private void HandleOnPlayerShield(bool isStart)

@@ -9,14 +9,14 @@ public class DestroyOnStateChange : MonoBehaviour
 
     private void Start()
     {
-        G.i.OnStateChange += new G.OnStateChangeHandler(this.HandleOnStateChange);
+        G.i.OnStateChange += this.HandleOnStateChange;
     }
 
     private void OnDestroy()
     {
         if (G.i == null)
             return;
-        G.i.OnStateChange -= new G.OnStateChangeHandler(this.HandleOnStateChange);
+        G.i.OnStateChange -= this.HandleOnStateChange;
     }
 
     private void HandleOnStateChange(GameState state)

@@ -10,7 +10,7 @@ public class DisableOnLeaveState : MonoBehaviour
 
     private void Awake()
     {
-        G.i.OnStateChange += new G.OnStateChangeHandler(this.HandleOnStateChange);
+        G.i.OnStateChange += this.HandleOnStateChange;
     }
 
     private void HandleOnStateChange(GameState nextState)

@@ -14,7 +14,7 @@ public class EnableOrDisableOnHighScore : MonoBehaviour
     {
         // Subscribing before deactivating matters, since an inactive object still has to hear the
         // event.
-        ScoreManager.instance.OnHighScore += new ScoreManager.HighScore(this.HandleOnHighScore);
+        ScoreManager.instance.OnHighScore += this.HandleOnHighScore;
         if (!this.disableAtStart)
             return;
         this.gameObject.SetActive(false);

@@ -9,7 +9,7 @@ public class EnableOrDisableOnTutorialEvent : MonoBehaviour
 
     private void Awake()
     {
-        G.i.OnTutorial += new G.GameEvent(this.HandleOnTutorial);
+        G.i.OnTutorial += this.HandleOnTutorial;
         // Only deactivates when the current state equals shouldEnable; already-opposite objects
         // are left as they are.
         if (this.gameObject.activeInHierarchy != this.shouldEnable)

@@ -23,14 +23,14 @@ public class FadeAndEnableOrDisableOnStateChange : MonoBehaviour
             this.img = this.gObj.GetComponent<Image>();
         else
             this.spr = this.gObj.GetComponent<SpriteRenderer>();
-        G.i.OnStateChange += new G.OnStateChangeHandler(this.HandleOnStateChange);
+        G.i.OnStateChange += this.HandleOnStateChange;
     }
 
     private void OnDestroy()
     {
         if (G.i == null)
             return;
-        G.i.OnStateChange -= new G.OnStateChangeHandler(this.HandleOnStateChange);
+        G.i.OnStateChange -= this.HandleOnStateChange;
     }
 
     private void HandleOnStateChange(GameState nextState)
@@ -54,13 +54,13 @@ public class FadeAndEnableOrDisableOnStateChange : MonoBehaviour
             {
                 // Deactivation waits for the fade callback, so the object stays visible until
                 // fully clear.
-                this.StartCoroutine(this.img.FadeImageAlpha(this.img.color.a, 0.0f, this.duration, new System.Action(this.DisableAfterImageFade)));
+                this.StartCoroutine(this.img.FadeImageAlpha(this.img.color.a, 0.0f, this.duration, this.DisableAfterImageFade));
             }
             else
             {
                 if (this.spr == null)
                     return;
-                this.StartCoroutine(this.spr.FadeSprite(this.spr.color.a, 0.0f, this.duration, 0.0f, new System.Action(this.DisableAfterSpriteFade)));
+                this.StartCoroutine(this.spr.FadeSprite(this.spr.color.a, 0.0f, this.duration, 0.0f, this.DisableAfterSpriteFade));
             }
         }
         else

@@ -17,14 +17,14 @@ public class FadeGraphicOnTutorialEnd : MonoBehaviour
     private void Awake()
     {
         this.img = this.GetComponent<Graphic>();
-        G.i.OnTutorial += new G.GameEvent(this.HandleOnTutorial);
+        G.i.OnTutorial += this.HandleOnTutorial;
     }
 
     private void HandleOnTutorial(bool isStart)
     {
         if (isStart)
             return;
-        this.StartCoroutine(Auto.Wait(this.delay, new System.Action(this.FadeOut)));
+        this.StartCoroutine(Auto.Wait(this.delay, this.FadeOut));
     }
 
     /// <summary>
@@ -42,7 +42,7 @@ public class FadeGraphicOnTutorialEnd : MonoBehaviour
         if (this.img == null)
             return;
         // Fades from the current alpha, so a partly faded graphic does not jump back.
-        this.StartCoroutine(this.img.FadeImageAlpha(this.img.color.a, this.target, this.duration, new System.Action(this.DisableOnEnd)));
+        this.StartCoroutine(this.img.FadeImageAlpha(this.img.color.a, this.target, this.duration, this.DisableOnEnd));
     }
 
     private void DisableOnEnd()

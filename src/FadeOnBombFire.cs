@@ -18,7 +18,7 @@ public class FadeOnBombFire : MonoBehaviour
     private void OnEnable()
     {
         // Subscribed in OnEnable and removed in OnDisable, so only active objects react.
-        G.i.OnFireBomb += new G.OnPlayerStuff(this.HandleOnFireBomb);
+        G.i.OnFireBomb += this.HandleOnFireBomb;
     }
 
     private void HandleOnFireBomb()
@@ -37,7 +37,7 @@ public class FadeOnBombFire : MonoBehaviour
         // G.i may already be gone during shutdown, so removal is skipped then.
         if (G.i == null)
             return;
-        G.i.OnFireBomb -= new G.OnPlayerStuff(this.HandleOnFireBomb);
+        G.i.OnFireBomb -= this.HandleOnFireBomb;
     }
 
     private void OnDisable()
@@ -45,6 +45,6 @@ public class FadeOnBombFire : MonoBehaviour
         this.StopAllCoroutines();
         if (G.i == null)
             return;
-        G.i.OnFireBomb -= new G.OnPlayerStuff(this.HandleOnFireBomb);
+        G.i.OnFireBomb -= this.HandleOnFireBomb;
     }
 }

@@ -22,7 +22,7 @@ public class FadeOnPlayerDeath : MonoBehaviour
 
     private void Awake()
     {
-        G.i.OnPlayerDeath += new G.OnPlayerStuff(this.HandleOnPlayerDeath);
+        G.i.OnPlayerDeath += this.HandleOnPlayerDeath;
         if (this.GetComponent<SpriteRenderer>())
             this.spr = this.GetComponent<SpriteRenderer>();
         if (this.GetComponent<Graphic>())
@@ -63,7 +63,7 @@ public class FadeOnPlayerDeath : MonoBehaviour
     {
         if (G.i == null)
             return;
-        G.i.OnPlayerDeath -= new G.OnPlayerStuff(this.HandleOnPlayerDeath);
+        G.i.OnPlayerDeath -= this.HandleOnPlayerDeath;
     }
 
     private void HandleOnPlayerDeath()
@@ -81,7 +81,7 @@ public class FadeOnPlayerDeath : MonoBehaviour
             this.img.color = this.tempCol;
             // The image waits through a separate coroutine, while the sprite fade takes delay
             // directly.
-            this.StartCoroutine(Auto.Wait(this.delay, new System.Action(this.FadeImage)));
+            this.StartCoroutine(Auto.Wait(this.delay, this.FadeImage));
         }
         if (this.spr == null)
             return;

@@ -18,7 +18,7 @@ public class FadeOnShieldDeath : MonoBehaviour
 
     private void OnEnable()
     {
-        G.i.OnPlayerShield += new G.GameEvent(this.HandleOnPlayerShield);
+        G.i.OnPlayerShield += this.HandleOnPlayerShield;
     }
 
     private void HandleOnPlayerShield(bool isStart)
@@ -40,7 +40,7 @@ public class FadeOnShieldDeath : MonoBehaviour
     {
         if (G.i == null)
             return;
-        G.i.OnPlayerShield -= new G.GameEvent(this.HandleOnPlayerShield);
+        G.i.OnPlayerShield -= this.HandleOnPlayerShield;
     }
 
     private void Update()

@@ -12,7 +12,7 @@ public class HandleInputOnTutorialEvent : MonoBehaviour
 
     private void Awake()
     {
-        G.i.OnTutorial += new G.GameEvent(this.HandleOnTutorial);
+        G.i.OnTutorial += this.HandleOnTutorial;
     }
 
     private void HandleOnTutorial(bool isStart)

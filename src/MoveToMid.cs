@@ -37,13 +37,13 @@ public class MoveToMid : MonoBehaviour
         if (this.transform.position.x > 0.0f)
         {
             this.mat.SetFloat("_Forwards", 1f);
-            this.StartCoroutine(Auto.Wait(this.duration, new System.Action(this.Move)));
+            this.StartCoroutine(Auto.Wait(this.duration, this.Move));
         }
         else
         {
             this.mat.SetFloat("_Forwards", 0.0f);
             this.angle *= -1f;
-            this.StartCoroutine(Auto.Wait(this.duration, new System.Action(this.Move)));
+            this.StartCoroutine(Auto.Wait(this.duration, this.Move));
         }
     }
 
@@ -62,7 +62,7 @@ public class MoveToMid : MonoBehaviour
     {
         // Total delay before launch is duration plus 1.4 s, e.g. 1 + 1.4 = 2.4 s with the
         // defaults.
-        this.StartCoroutine(Auto.Wait(1.4f, new System.Action(() =>
+        this.StartCoroutine(Auto.Wait(1.4f, () =>
         {
             if (this.spawnHolder != null)
                 this.spawnHolder.ReleaseSpawn();
@@ -76,6 +76,6 @@ public class MoveToMid : MonoBehaviour
                 AudioManager.instance.PlayAudio(this.fireSnd);
             if (this.glow != null)
                 this.StartCoroutine(this.glow.FadeSprite(1f, 0.0f, 0.2f, 0.0f, null));
-        })));
+        }));
     }
 }

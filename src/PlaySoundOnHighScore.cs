@@ -9,12 +9,12 @@ public class PlaySoundOnHighScore : MonoBehaviour
 
     private void Awake()
     {
-        ScoreManager.instance.OnHighScore += new ScoreManager.HighScore(this.HandleOnHighScore);
+        ScoreManager.instance.OnHighScore += this.HandleOnHighScore;
     }
 
     private void OnEnable()
     {
-        this.StartCoroutine(Auto.Wait(0.2f, new System.Action(() => AudioManager.instance.PlayAudio(this.congrationSnd))));
+        this.StartCoroutine(Auto.Wait(0.2f, () => AudioManager.instance.PlayAudio(this.congrationSnd)));
     }
 
     private void HandleOnHighScore(bool isNewScore, int newScore)
@@ -27,7 +27,7 @@ public class PlaySoundOnHighScore : MonoBehaviour
         }
         if (!isNewScore)
             return;
-        this.StartCoroutine(Auto.Wait(0.2f, new System.Action(() => AudioManager.instance.PlayAudio(this.congrationSnd))));
+        this.StartCoroutine(Auto.Wait(0.2f, () => AudioManager.instance.PlayAudio(this.congrationSnd)));
     }
 
     private void Update()

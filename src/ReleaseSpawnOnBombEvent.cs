@@ -10,7 +10,7 @@ public class ReleaseSpawnOnBombEvent : MonoBehaviour
     private void Awake()
     {
         this.spawn = this.GetComponent<SpawnPoint>();
-        G.i.OnFireBomb += new G.OnPlayerStuff(this.HandleOnFireBomb);
+        G.i.OnFireBomb += this.HandleOnFireBomb;
     }
 
     private void HandleOnFireBomb()

@@ -7,7 +7,7 @@ public class SetActiveFalseOnRemoveAd : MonoBehaviour
 {
     private void Awake()
     {
-        G.i.OnRemoveAds += new G.OnPlayerStuff(this.HandleOnRemoveAds);
+        G.i.OnRemoveAds += this.HandleOnRemoveAds;
     }
 
     private void HandleOnRemoveAds()

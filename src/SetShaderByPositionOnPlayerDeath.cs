@@ -17,7 +17,7 @@ public class SetShaderByPositionOnPlayerDeath : MonoBehaviour
 
     private void OnEnable()
     {
-        G.i.OnPlayerDeath += new G.OnPlayerStuff(this.HandleOnPlayerDeath);
+        G.i.OnPlayerDeath += this.HandleOnPlayerDeath;
         this.spr.material.shader = this.defaultShader;
     }
 
@@ -25,7 +25,7 @@ public class SetShaderByPositionOnPlayerDeath : MonoBehaviour
     {
         if (G.i == null)
             return;
-        G.i.OnPlayerDeath -= new G.OnPlayerStuff(this.HandleOnPlayerDeath);
+        G.i.OnPlayerDeath -= this.HandleOnPlayerDeath;
     }
 
     private void HandleOnPlayerDeath()

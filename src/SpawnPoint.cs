@@ -15,7 +15,7 @@ public class SpawnPoint : MonoBehaviour
     {
         // Subscribing in Awake needs EnemySpawnManager.instance to exist before any SpawnPoint
         // wakes.
-        EnemySpawnManager.instance.OnSpawnEnemy += new EnemySpawnManager.SpawnEvent(this.HandleOnSpawnEnemy);
+        EnemySpawnManager.instance.OnSpawnEnemy += this.HandleOnSpawnEnemy;
     }
 
     private void HandleOnSpawnEnemy(SpawnPoint spawnPoint, bool isHeld)
@@ -36,7 +36,7 @@ public class SpawnPoint : MonoBehaviour
     private void Start()
     {
         EnemySpawnManager.instance.spawnPoints.Add(this);
-        G.i.OnPlayerDeath += new G.OnPlayerStuff(this.HandleOnPlayerDeath);
+        G.i.OnPlayerDeath += this.HandleOnPlayerDeath;
     }
 
     private void HandleOnPlayerDeath()

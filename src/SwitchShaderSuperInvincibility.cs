@@ -10,14 +10,14 @@ public class SwitchShaderSuperInvincibility : MonoBehaviour
 
     private void OnEnable()
     {
-        G.i.OnSuperInvul += new G.TimedGameEvent(this.HandleOnSuperInvul);
+        G.i.OnSuperInvul += this.HandleOnSuperInvul;
     }
 
     private void OnDisable()
     {
         if (G.i == null)
             return;
-        G.i.OnSuperInvul -= new G.TimedGameEvent(this.HandleOnSuperInvul);
+        G.i.OnSuperInvul -= this.HandleOnSuperInvul;
     }
 
     private void Awake()
